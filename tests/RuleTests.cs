@@ -80,12 +80,15 @@ public class RuleTests : GameTest {
 		mover.owner = new GameObject("mover").transform;
 		mover.finishPosition = new Vector3(10, 0, 0);
 		mover.moveSpeed = 5;
+		mover.moveEndMagnitute = 2;
 		mover.reverseImage = false;
 		mover.Init();
 		mover.Animate(0.02f);
 		Assert.Equal(1, (float)mover.owner.localPosition.x, 4);
-		mover.Animate(0.02f);
+		mover.Animate(0.01f);
 		Assert.Equal(1, (float)mover.owner.localPosition.x, 4);
+		mover.Animate(0.04f);
+		Assert.Equal(1.9f, (float)mover.owner.localPosition.x, 4);
 		mover.Animate(0.2f);
 		Assert.Equal(Vector3.zero, mover.finishPosition);
 		mover.FlipPos(1f);
@@ -99,12 +102,14 @@ public class RuleTests : GameTest {
 	[Fact]
 	public void RotatorStepsByTimeSwapsEndsAndStopsWhenOnce() {
 		RotationObject rotator = new RotationObject { owner = new GameObject("rotator").transform, finishRotation = new Vector3(0, 90, 0),
-			rotationSpeed = 5, rotationEndMagnitute = 10 };
+			rotationSpeed = 5, rotationEndMagnitute = 15 };
 		rotator.Init();
 		rotator.Animate(0.02f);
 		Assert.Equal(9, rotator.owner.localRotation.eulerAngles.y, 3);
 		rotator.Animate(0.01f);
 		Assert.Equal(9, rotator.owner.localRotation.eulerAngles.y, 3);
+		rotator.Animate(0.04f);
+		Assert.Equal(17.1f, rotator.owner.localRotation.eulerAngles.y, 3);
 		rotator.Animate(0.2f);
 		Assert.Equal(Vector3.zero, rotator.finishRotation);
 		rotator.FlipRot(1f);
