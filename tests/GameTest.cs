@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Starts the game as play/ does, each test with its own saved-data file, and drives it with the start's commands.
-public abstract class GameTest {
+public abstract class GameTest : IDisposable {
 	protected GameTest() {
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
 		DontDestroy.loaded = false;
@@ -16,10 +16,10 @@ public abstract class GameTest {
 		Engine.Boot(Scenes.All);
 	}
 
-	protected static string Do(params string[] commands) {
-		StringWriter output = new StringWriter();
-		foreach (string command in commands) Host.Do(command, output);
-		return output.ToString();
+	public void Dispose() { File.Delete(PlayerPrefs.path); }
+
+	protected static void Do(params string[] commands) {
+		foreach (string command in commands) Host.Do(command, TextWriter.Null);
 	}
 
 	// From the menu through Play and a click that skips the story, with this saved data if given.

@@ -1,5 +1,7 @@
 // A stand-in for the Unity engine (not Unity itself): immediate-mode GUI. Draws are recorded, with their
 // rects (origin top-left), as the frame's picture in the Repaint pass.
+using System.Globalization;
+
 namespace UnityEngine {
 	public static class GUI {
 		public static GUISkin skin = new GUISkin();
@@ -17,7 +19,7 @@ namespace UnityEngine {
 		}
 
 		static void Draw(string what, Rect position) {
-			if (Engine.repaint) Engine.picture.Add(what + " " + position + (color.a < 1 ? " alpha " + color.a.ToString("F2") : ""));
+			if (Engine.repaint) Engine.picture.Add(what + " " + position + (color.a < 1 ? " alpha " + color.a.ToString("F2", CultureInfo.InvariantCulture) : ""));
 		}
 	}
 
