@@ -68,6 +68,7 @@ public class GameController : MonoBehaviour {
 	private int shootState=0;
 	private float curveForce=0;
 	private float shootTime;
+	private int timeCounted=0;
 	private bool goolSoundPlayed=false;
 	
 	public Texture2D[] oklarHTP;
@@ -239,8 +240,9 @@ public class GameController : MonoBehaviour {
 		
 		if (!goalScored)
 		{
-			// Misses during the lessons only add play time. They never cost a try.
-			gData.timePlayed += (int) (Time.timeSinceLevelLoad / Time.timeScale);
+			// Misses during the lessons only add the play time not yet counted. They never cost a try.
+			gData.timePlayed += (int) (Time.timeSinceLevelLoad / Time.timeScale) - timeCounted;
+			timeCounted = (int) (Time.timeSinceLevelLoad / Time.timeScale);
 			gData.SetData();
 		}
 		goalScored=false;
@@ -344,11 +346,11 @@ public class GameController : MonoBehaviour {
 				if (gData.can<0)
 				{
 					gData.gamesPlayed++;
-					gData.SetData();
 					gameOver=true;
 					// The float time is added here, whereas HowToPlay casts it to int.
-					gData.timePlayed += Time.timeSinceLevelLoad / Time.timeScale;
+					gData.timePlayed += Time.timeSinceLevelLoad / Time.timeScale - timeCounted;
 					gData.currentTime +=Time.timeSinceLevelLoad / Time.timeScale;
+					gData.SetData();
 				}
 			}
 			goalScored=false;	
@@ -371,6 +373,8 @@ public class GameController : MonoBehaviour {
 				  posY = Input.mousePosition.y;
 				  posX1 = posX;
 				  posY1 = posY;
+				  deltaX = 0;
+				  deltaY = 0;
 				  shootState=1;
 				}
 				if (Input.GetButton("Fire1")) {
@@ -484,13 +488,13 @@ public class GameController : MonoBehaviour {
 			{
 				gData.howToPlay = 4;
 			}
-			gData.gamesPlayed++;
+			if (!gameOver) gData.gamesPlayed++;
 			gData.SetData();
 			AutoFade.LoadLevel ("menuScene", 0.5f, 0.5f, Color.white);
 		}
 		if (GUI.Button(new Rect(Screen.width*0.16f,Screen.width* 0.18f, Screen.width*0.09f, Screen.width*0.07f), "")) { //Replay button
 			print ("replay");
-			gData.gamesPlayed++;
+			if (!gameOver) gData.gamesPlayed++;
 			gData.SetData();
 			Application.LoadLevel (Application.loadedLevel);
 		}

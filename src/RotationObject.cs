@@ -25,9 +25,12 @@ public class RotationObject {
 			float diffTime = time - lastTime;
 			lastTime = time;
 			
-			// Euler angles come back in 0..360, so a negative finishRotation such as -30 is
-			// approached from 330 the long way round.
+			// Euler angles come back in 0..360, so an angle more than half a turn above
+			// finishRotation is taken one turn lower; a negative finish such as -30 is then reached.
 			Vector3 tmpVector = owner.localRotation.eulerAngles;
+			if (tmpVector.x > finishRotation.x + 180) tmpVector.x -= 360;
+			if (tmpVector.y > finishRotation.y + 180) tmpVector.y -= 360;
+			if (tmpVector.z > finishRotation.z + 180) tmpVector.z -= 360;
 			tmpVector = Vector3.Lerp(tmpVector,finishRotation,diffTime * rotationSpeed);
 			
 			

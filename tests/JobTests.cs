@@ -118,6 +118,9 @@ public class JobTests : GameTest {
 		Assert.True(game.sounds[1].isPlaying);
 		Assert.True(((ParticleSystem)Named("partic").GetComponent("ParticleSystem")).enableEmission);
 		Assert.NotEqual(looking.ToString(), camera.rotation.eulerAngles.ToString());
+		Do("hit zemin", "wait 1.6");
+		Shoot();
+		Assert.Equal(0, Field<float>(game, "curveForce"));
 	}
 
 	[Fact]

@@ -118,5 +118,10 @@ public class RuleTests : GameTest {
 		rotator.Animate(1.2f);
 		Assert.Equal(90, rotator.owner.localRotation.eulerAngles.y, 3);
 		Assert.False(rotator.isActive);
+		rotator = new RotationObject { owner = new GameObject("rotator").transform, finishRotation = new Vector3(0, -30, 0), rotationOnce = true };
+		rotator.Init();
+		for (int frame = 1; frame <= 500 && rotator.isActive; frame++) rotator.Animate(frame * 0.02f);
+		Assert.False(rotator.isActive);
+		Assert.Equal(330, rotator.owner.localRotation.eulerAngles.y, 3);
 	}
 }
