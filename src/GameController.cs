@@ -130,8 +130,7 @@ public class GameController : MonoBehaviour {
 		if (gData.howToPlay<2)
 		{
 			Vector3 camRotationVector = new Vector3 (2.0f,1.18f,3.5f);
-			Quaternion newRotation = new Quaternion();
-			newRotation = Quaternion.LookRotation (camRotationVector - kale.transform.position);
+			Quaternion newRotation = Quaternion.LookRotation (camRotationVector - kale.transform.position);
 			if (cloneCamTop!=null)
 			{
 				Destroy(cloneCamTop);
@@ -141,8 +140,7 @@ public class GameController : MonoBehaviour {
 		else
 		{
 				Vector3 camRotationVector = new Vector3 (2.0f,1.18f,7f);
-			    Quaternion newRotation = new Quaternion();
-			    newRotation = Quaternion.LookRotation (camRotationVector - kale.transform.position);
+			    Quaternion newRotation = Quaternion.LookRotation (camRotationVector - kale.transform.position);
 			    if (cloneCamTop!=null)
 			    {
 				   Destroy(cloneCamTop);
@@ -154,8 +152,7 @@ public class GameController : MonoBehaviour {
             if (child.gameObject.name=="top")
 			{
 				cloneTop = child.gameObject;
-				BallCollision bcol;
-				bcol = (BallCollision) cloneTop.GetComponent("BallCollision");
+				BallCollision bcol = (BallCollision) cloneTop.GetComponent("BallCollision");
 				bcol.controller = this.gameObject;
 			}
 			else if (child.gameObject.name=="Defanslar")
@@ -273,8 +270,7 @@ public class GameController : MonoBehaviour {
 			// lower bound is 0 until seviye reaches 10. At seviye 1 the z lies in 4..4.24; at
 			// seviye 50 it lies in roughly 4.025..16.
 			Vector3 camRotationVector = new Vector3 (Random.Range (-6f, 6f),1.18f,4+Random.Range(seviye/10,24f)/100f*seviye);
-			Quaternion newRotation = new Quaternion();
-			newRotation = Quaternion.LookRotation (camRotationVector - kale.transform.position);
+			Quaternion newRotation = Quaternion.LookRotation (camRotationVector - kale.transform.position);
 			if (cloneCamTop!=null)
 			{
 				Destroy(cloneCamTop);
@@ -285,8 +281,7 @@ public class GameController : MonoBehaviour {
             	if (child.gameObject.name=="top")
 				{
 					cloneTop = child.gameObject;
-					BallCollision bcol;
-					bcol = (BallCollision) cloneTop.GetComponent("BallCollision");
+					BallCollision bcol = (BallCollision) cloneTop.GetComponent("BallCollision");
 					bcol.controller = this.gameObject;
 				}
 				else if (child.gameObject.name=="Defanslar")
@@ -408,15 +403,13 @@ public class GameController : MonoBehaviour {
 				  ballfired=true;
 				  prmkAnim=false;
 				  
-				  SmoothLookAt script;
-				  script = (SmoothLookAt) Camera.mainCamera.GetComponent("SmoothLookAt");
+				  SmoothLookAt script = (SmoothLookAt) Camera.mainCamera.GetComponent("SmoothLookAt");
 				  script.enabled=true;
 				  
 				  foreach ( Transform child in cloneTop.transform){
             		if (child.gameObject.name=="partic")
 					{
-						ParticleSystem ps;
-						ps = (ParticleSystem) child.gameObject.GetComponent("ParticleSystem");
+						ParticleSystem ps = (ParticleSystem) child.gameObject.GetComponent("ParticleSystem");
 						ps.enableEmission=true;
 					}
             	  }
@@ -443,7 +436,7 @@ public class GameController : MonoBehaviour {
 			}
 		}
 		
-		if (Input.GetKeyDown(KeyCode.Escape)) //CR ESCAPE ACTIVE
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			// In test mode, leaving marks the lessons as done.
 			if (MenuController.testHtp)
