@@ -14,7 +14,7 @@ public class GameController : MonoBehaviour {
 	public float ratio=0.4f;
 	private int seviye=1;
 	private bool ballfired=false;
-	private bool temp = false;
+	private bool restartOnContact = false;
 	
 	private GameData gData;
 	
@@ -111,7 +111,7 @@ public class GameController : MonoBehaviour {
 		prmkAnim=true;
 		
 		ballfired=false;
-		temp = false;
+		restartOnContact = false;
 		ratio=0.1f;
 		Time.timeScale=1;
 		
@@ -129,23 +129,23 @@ public class GameController : MonoBehaviour {
 		// Lessons 0 and 1 use a closer spawn (z 3.5). Lessons 2 and 3 use z 7.
 		if (gData.howToPlay<2)
 		{
-			Vector3 camRotationVector = new Vector3 (2.0f,1.18f,3.5f);
-			Quaternion newRotation = Quaternion.LookRotation (camRotationVector - kale.transform.position);
+			Vector3 spawnPosition = new Vector3 (2.0f,1.18f,3.5f);
+			Quaternion newRotation = Quaternion.LookRotation (spawnPosition - kale.transform.position);
 			if (cloneCamTop!=null)
 			{
 				Destroy(cloneCamTop);
 			}
-			cloneCamTop = (GameObject) Instantiate(camTopPrefab, camRotationVector, newRotation);
+			cloneCamTop = (GameObject) Instantiate(camTopPrefab, spawnPosition, newRotation);
 		}
 		else
 		{
-				Vector3 camRotationVector = new Vector3 (2.0f,1.18f,7f);
-			    Quaternion newRotation = Quaternion.LookRotation (camRotationVector - kale.transform.position);
+				Vector3 spawnPosition = new Vector3 (2.0f,1.18f,7f);
+			    Quaternion newRotation = Quaternion.LookRotation (spawnPosition - kale.transform.position);
 			    if (cloneCamTop!=null)
 			    {
 				   Destroy(cloneCamTop);
 			    }
-			    cloneCamTop = (GameObject) Instantiate(camTopPrefab, camRotationVector, newRotation);
+			    cloneCamTop = (GameObject) Instantiate(camTopPrefab, spawnPosition, newRotation);
 		}
 		
 		foreach ( Transform child in cloneCamTop.transform){
@@ -248,7 +248,7 @@ public class GameController : MonoBehaviour {
 	private void StartNewShoot () {
 		
 			ballfired = false;
-			temp = false;
+			restartOnContact = false;
 			// Reset each shot so the swipe smoothing starts fresh. The serialized default of 0.4
 			// is only used until the first reset.
 			ratio=0.1f;
@@ -269,13 +269,13 @@ public class GameController : MonoBehaviour {
 			// Spawn distance grows with level. Note that seviye/10 is integer division, so the
 			// lower bound is 0 until seviye reaches 10. At seviye 1 the z lies in 4..4.24; at
 			// seviye 50 it lies in roughly 4.025..16.
-			Vector3 camRotationVector = new Vector3 (Random.Range (-6f, 6f),1.18f,4+Random.Range(seviye/10,24f)/100f*seviye);
-			Quaternion newRotation = Quaternion.LookRotation (camRotationVector - kale.transform.position);
+			Vector3 spawnPosition = new Vector3 (Random.Range (-6f, 6f),1.18f,4+Random.Range(seviye/10,24f)/100f*seviye);
+			Quaternion newRotation = Quaternion.LookRotation (spawnPosition - kale.transform.position);
 			if (cloneCamTop!=null)
 			{
 				Destroy(cloneCamTop);
 			}
-			cloneCamTop = (GameObject) Instantiate(camTopPrefab, camRotationVector, newRotation);
+			cloneCamTop = (GameObject) Instantiate(camTopPrefab, spawnPosition, newRotation);
 			
 			foreach ( Transform child in cloneCamTop.transform){
             	if (child.gameObject.name=="top")
@@ -413,7 +413,7 @@ public class GameController : MonoBehaviour {
 						ps.enableEmission=true;
 					}
             	  }
-				  temp = true;
+				  restartOnContact = true;
 				} 
 			}
 			
@@ -422,10 +422,10 @@ public class GameController : MonoBehaviour {
 				// Side push fades with time since the kick: 500*(4 - t). At t=0 it is 2000, and it
 				// falls below the 100 cutoff at t=3.8 s, so the bend acts only during the first
 				// ~3.8 seconds.
-				float time = 500*(4-(Time.timeSinceLevelLoad-shootTime));
-				if (time>100)
+				float curveStrength = 500*(4-(Time.timeSinceLevelLoad-shootTime));
+				if (curveStrength>100)
 				if (curveForce<-0.1f || curveForce>0.1f)
-				cloneTop.gameObject.rigidbody.AddForce(new Vector3(curveForce*Time.deltaTime*time,0,0));	
+				cloneTop.gameObject.rigidbody.AddForce(new Vector3(curveForce*Time.deltaTime*curveStrength,0,0));	
 			}
 			
 			if (gData.currentScore > gData.highScore)
@@ -690,12 +690,12 @@ public class GameController : MonoBehaviour {
 		
 		if (!gameOver)
 		{
-			// Collisions and triggers both stop the curve. temp makes sure only the first contact
-			// of a shot schedules a restart.
+			// Collisions and triggers both stop the curve. restartOnContact makes sure only the
+			// first contact of a shot schedules a restart.
 			ballfired=false; 
-			if (temp) {
+			if (restartOnContact) {
 				StartCoroutine(DelayedRestart());
-				temp=false;
+				restartOnContact=false;
 			}
 			if (col.collider.gameObject.tag=="kaleci")
 			if (!goalScored) {
@@ -715,9 +715,9 @@ public class GameController : MonoBehaviour {
 		if (!gameOver)
 		{
 			ballfired=false; 
-			if (temp) {
+			if (restartOnContact) {
 				StartCoroutine(DelayedRestart());
-				temp=false;
+				restartOnContact=false;
 			}
 			// A goal is worth 10. While below 3 tries, every third goal restores one try. At full
 			// tries the counter is cleared, so goals made at full tries do not carry over.

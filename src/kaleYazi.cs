@@ -4,10 +4,10 @@ public class kaleYazi : MonoBehaviour {
 	public bool den = false;
 	public Texture2D[] background;
 	public Texture2D[] texts;
-	void OnTriggerEnter(Collider kol)
+	void OnTriggerEnter(Collider col)
 	{
 		// Only the object named "top" turns the goal message on, and nothing turns it off.
-		if(kol.gameObject.name == "top")
+		if(col.gameObject.name == "top")
 		{
 			den = true;
 		}
