@@ -757,8 +757,8 @@ public class GameController : MonoBehaviour {
 			{
 				gData.currentScore +=5;
 				kaleNokta = 2.5f;
-				// Random.Range with ints excludes the upper bound, so this gives 0..6. Line 746
-				// gives 14..18 and line 752 gives 7..10, and these index the texts array.
+				// Random.Range with ints excludes the upper bound, so this gives 0..6. The Evv
+				// branch gives 14..18 and the Gol branch gives 7..10, and these index the texts array.
 				kaleNoktaText = Random.Range(0,7);
 			}
 			else if (col.gameObject.name=="Kulube" && kulbe==0 && !goalScored)
